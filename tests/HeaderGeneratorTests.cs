@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GameData;
+using MTFO.Managers;
+using UnhollowerRuntimeLib;
+using Xunit;
+
+namespace GDHeaderGenerator.Tests
+{
+	public class HeaderGeneratorTests
+	{
+		private static string MakeGameData()
+		{
+			ConfigManager.GameDataPath = Directory.CreateTempSubdirectory().FullName;
+			foreach (string type in new[] { "Item", "Rundown" })
+				File.WriteAllText(Path.Combine(ConfigManager.GameDataPath, $"GameData_{type}DataBlock_bin.json"), "{\"Blocks\":[{\"name\":\"A-b, 'c d\",\"persistentID\":7}]}");
+			return Path.Combine(ConfigManager.GameDataPath, "Headers");
+		}
+
+		[Fact]
+		public void InitializeWritesAHeaderPerDataBlockType()
+		{
+			string headers = MakeGameData();
+			new GDHeaderGenerator().Load();
+			GameDataInit.Initialize();
+
+			string item = File.ReadAllText(Path.Combine(headers, "GameData_ItemDataBlock_header.cs"));
+			Assert.Contains("public class Item" + Environment.NewLine, item);
+			Assert.Contains("public const uint A_b___c_d = 7U;", item);
+			Assert.True(File.Exists(Path.Combine(headers, "GameData_RundownDataBlock_header.cs")));
+		}
+
+		[Fact]
+		public void TypeWithoutFileContentsIsReportedAndTheRestGoOn()
+		{
+			string headers = MakeGameData();
+			StringWriter console = new StringWriter();
+			Console.SetOut(console);
+			GameDataInit.m_allDataBlockTypes = new List<Il2CppSystem.Type> { Il2CppType.Of<string>(), Il2CppType.Of<ItemDataBlock>() };
+			GDHeaderGenerator.OnStartGame();
+
+			Assert.Contains("[Error:GDHeaderGenerator] Failed to grab data blocks from String", console.ToString());
+			Assert.True(File.Exists(Path.Combine(headers, "GameData_ItemDataBlock_header.cs")));
+		}
+	}
+}
