@@ -65,6 +65,7 @@ namespace GDHeaderGenerator
 			header.AppendLine($"\t\t public class {blockTypeName.Replace("GameData.", "").Replace("DataBlock", "")}");
 			header.AppendLine("\t\t {");
 
+			var names = new System.Collections.Generic.HashSet<string>();
 			for (int i = 0; i < wrapper.Blocks.Count; i++)
 			{
 				var name = wrapper.Blocks[i].name;
@@ -77,6 +78,10 @@ namespace GDHeaderGenerator
 				name = name.Replace(' ', '_');
 				name = name.Replace(',', '_');
 				name = name.Replace('\'', '_');
+				//Other chars that can't be in a name become _, and _ goes before a leading digit or for an empty name
+				name = System.Text.RegularExpressions.Regex.Replace(name, @"^(?=\d)|^$|\W", "_");
+				while (!names.Add(name))
+					name += $"_{wrapper.Blocks[i].persistentID}";
 
 				header.AppendLine($"\t\t\tpublic const uint {name} = {wrapper.Blocks[i].persistentID}U;");
 			}

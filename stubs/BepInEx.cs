@@ -10,7 +10,7 @@ namespace BepInEx
 
 	public class BepInDependency : Attribute
 	{
-		public enum DependencyFlags { HardDependency = 1 }
+		public enum DependencyFlags { HardDependency }
 
 		public BepInDependency(string guid, DependencyFlags flags) { }
 	}

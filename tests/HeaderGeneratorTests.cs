@@ -14,7 +14,7 @@ namespace GDHeaderGenerator.Tests
 		{
 			ConfigManager.GameDataPath = Directory.CreateTempSubdirectory().FullName;
 			foreach (string type in new[] { "Item", "Rundown" })
-				File.WriteAllText(Path.Combine(ConfigManager.GameDataPath, $"GameData_{type}DataBlock_bin.json"), "{\"Blocks\":[{\"name\":\"A-b, 'c d\",\"persistentID\":7}]}");
+				File.WriteAllText(Path.Combine(ConfigManager.GameDataPath, $"GameData_{type}DataBlock_bin.json"), "{\"Blocks\":[{\"name\":\"1-b, 'c.(d)\",\"persistentID\":7},{\"name\":\"1-b, 'c.(d)\",\"persistentID\":8}]}");
 			return Path.Combine(ConfigManager.GameDataPath, "Headers");
 		}
 
@@ -27,7 +27,8 @@ namespace GDHeaderGenerator.Tests
 
 			string item = File.ReadAllText(Path.Combine(headers, "GameData_ItemDataBlock_header.cs"));
 			Assert.Contains("public class Item" + Environment.NewLine, item);
-			Assert.Contains("public const uint A_b___c_d = 7U;", item);
+			Assert.Contains("public const uint _1_b___c__d_ = 7U;", item);
+			Assert.Contains("public const uint _1_b___c__d__8 = 8U;", item);
 			Assert.True(File.Exists(Path.Combine(headers, "GameData_RundownDataBlock_header.cs")));
 		}
 
