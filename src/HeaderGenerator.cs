@@ -113,9 +113,9 @@ namespace GDHeaderGenerator
 		{
 			var harmony = new Harmony("GD_HEADERS");
 
-			System.Reflection.MethodInfo method = typeof(GameDataInit).GetMethod("Initialize");
-			System.Reflection.MethodInfo method2 = typeof(GDHeaderGenerator).GetMethod(nameof(OnStartGame));
-			harmony.Patch(method, null, new HarmonyMethod(method2));
+			System.Reflection.MethodInfo original = typeof(GameDataInit).GetMethod("Initialize");
+			System.Reflection.MethodInfo postfix = typeof(GDHeaderGenerator).GetMethod(nameof(OnStartGame));
+			harmony.Patch(original, null, new HarmonyMethod(postfix));
 
 			harmony.PatchAll();
 		}
