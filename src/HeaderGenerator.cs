@@ -58,7 +58,7 @@ namespace GDHeaderGenerator
 			GDLogger.Message($"Generating headerFile : {headerName}");
 
 			StringBuilder header = new StringBuilder();
-			header.AppendLine($"namespace AllGameData");
+			header.AppendLine("namespace AllGameData");
 			header.AppendLine("{");
 			header.AppendLine("\tpublic partial class GD");
 			header.AppendLine("\t{");
