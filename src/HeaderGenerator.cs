@@ -33,9 +33,9 @@ namespace GDHeaderGenerator
 				MethodInfo method = blockType.BaseType.GetMethod("GetFileContents");
 				if (method != null)
 				{
-					Il2CppSystem.Object block = method.Invoke(null, null);
-					if (block.GetIl2CppType().Equals(Il2CppType.Of<string>()))
-						GenerateHeaderFile(block.ToString(), blockType.Name, false);
+					Il2CppSystem.Object contents = method.Invoke(null, null);
+					if (contents.GetIl2CppType().Equals(Il2CppType.Of<string>()))
+						GenerateHeaderFile(contents.ToString(), blockType.Name, false);
 					
 					else
 						GDLogger.Error($"failed to invoke il2cpp method from {blockType.Name}");
